@@ -286,6 +286,10 @@ namespace MelteMex
         /// </summary>
         private void StatusChangedWithRemoteHost(object sender, TCPStatus e)
         {
+            if (e.Status == TcpStatus.CONNECTED)
+                System.Threading.Interlocked.Increment(ref mintConnections);
+            else if (e.Status == TcpStatus.CONNECTION_CLOSED)
+                System.Threading.Interlocked.Decrement(ref mintConnections);
             if (OnStatusChangedRendadexDevices != null)
             {
                 // The host receives this object as sender, not the client that raised the change.

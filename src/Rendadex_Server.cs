@@ -115,6 +115,13 @@ namespace MelteMex
                 mintID = id;
 
                 mbytBuffer = new byte[mintBuffer];
+            }
+
+            /// <summary>
+            /// Starts receiving; BeginAccept calls it once the handlers are attached.
+            /// </summary>
+            public void StartReceive()
+            {
                 msockClient.BeginReceive(mbytBuffer, 0, mbytBuffer.Length, SocketFlags.None, new AsyncCallback(BeginReceive), msockClient);
             }
 
@@ -728,6 +735,9 @@ namespace MelteMex
                 }
                 //restart the BeginAccept
                 SERVER.BeginAccept(new AsyncCallback(BeginAccept), SERVER);
+                // Receiving starts only now that the handlers are attached and accepting is
+                // re-armed, since a frame already waiting is parsed at once on this thread.
+                if (i < mintMaxConn) { clients[i].StartReceive(); }
             }
             catch (Exception ex)
             {
