@@ -70,7 +70,9 @@ namespace MelteMex
                 catch (Exception ex)
                 {
                     logging.write_log(ex, this.GetType().ToString(), "ConnectionCall Error: " + ex.Message, EventLogEntryType.Error);
-                    OnStatusChanged(CloseSocket() ? TcpStatus.CONNECTION_CLOSED : ErrorStatus(ex));
+                    // Thrown before any connect completed, so the link was never up.
+                    CloseSocket();
+                    OnStatusChanged(ErrorStatus(ex));
                 }
             }
         }
