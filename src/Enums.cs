@@ -12,11 +12,7 @@ namespace MelteMex
         _NULL = 0,
         HIGH, // = 1
         LOW, // = 2
-        /// <summary>
-        /// RATE has the same value as LOW, so the two cannot be told apart once converted to a
-        /// number.
-        /// </summary>
-        RATE = 2,
+        RATE = 3,
         BATT = 4
     }
 

@@ -336,9 +336,11 @@ namespace MelteMex
         public void ListenForAlarmNotifications(IPAddress IpAddr, int Port)
         {
             Server.StartListenning(IpAddr, Port);
-            // Each call attaches another pair of handlers, so a second call makes every alarm
-            // arrive twice.
+            // Each handler is removed before it is attached, so however often listening starts,
+            // every alarm arrives once.
+            Server.PltAlarmDetected -= new Rendadex_Server.PltAlarmDetectedEventHandler(PltAlarmDetected);
             Server.PltAlarmDetected += new Rendadex_Server.PltAlarmDetectedEventHandler(PltAlarmDetected);
+            Server.OelAlarmDetected -= new Rendadex_Server.OelAlarmDetectedEventHandler(OelAlarmDetected);
             Server.OelAlarmDetected += new Rendadex_Server.OelAlarmDetectedEventHandler(OelAlarmDetected);
         }
 

@@ -68,7 +68,7 @@ namespace MelteMex
         private const int timerTimeout = 5000; //number of miliseconds between timer elapsed events
         private const int timeoutMinutes = 1; //number of minutes until connection considered failed.
         /// <summary>
-        /// Starts true so accept callbacks do nothing until StartListenning finishes setup;
+        /// Starts true so accept callbacks do nothing until StartListenning begins accepting;
         /// StopListenning sets it back.
         /// </summary>
         public bool ShuttingDown = true;
@@ -175,23 +175,25 @@ namespace MelteMex
 
                 try
                 {
+                    // A negative id tells a receive callback that is still pending to return
+                    // without touching the closed socket.
+                    mintID = -1;
                     if (msockClient.Connected)
                     {
-                        // A negative id tells a receive callback that is still pending to return
-                        // without touching the closed socket.
-                        mintID = -1;
                         msockClient.Shutdown(SocketShutdown.Both);
                         // Short pause between Shutdown and Close so the shutdown can go out before
                         // the socket is released.
                         System.Threading.Thread.Sleep(10);
-                        msockClient.Close();
-                        msockClient = null;
                     }
+                    // Closed as well when a reset has already left it not connected.
+                    msockClient.Close();
+                    msockClient = null;
                 }
                 catch (Exception ex)
                 {
+                    // Not rethrown: this also runs in socket callbacks, where a rethrow would end
+                    // the process.
                     logging.write_log(ex, this.GetType().ToString(), "could not disconnect socket. " + ex.Message, EventLogEntryType.Error);
-                    throw ex;
                 }
                 if (BeginDisconnect != null)
                 {
@@ -221,7 +223,7 @@ namespace MelteMex
                     if (N > 0)
                     {
                         //datareceived
-                        string Atrq = System.Text.Encoding.ASCII.GetString(mbytBuffer, 0, mbytBuffer.Length);
+                        string Atrq = System.Text.Encoding.ASCII.GetString(mbytBuffer, 0, N);
                         if (Atrq.IndexOf("\n*** RENDADEX Hydrometry ***\n!! ") != -1)
                         {
                             if (Atrq.IndexOf("!! ") != -1)
@@ -250,10 +252,9 @@ namespace MelteMex
                             {
                                 //dataReceived = data in Alarm format
                                 OelAlarm oelalarm = new OelAlarm();
-                                // The whole buffer is passed, not just the N bytes received, so
-                                // bytes left over from an earlier, longer message can still be
-                                // read here.
-                                if (ParseOelAlarmBUFF(mbytBuffer, out oelalarm))
+                                // Only the N bytes received are passed, so nothing of an earlier,
+                                // longer message is read here.
+                                if (ParseOelAlarmBUFF(new ArraySegment<byte>(mbytBuffer, 0, N).ToArray(), out oelalarm))
                                 {
                                     oelalarm.Ip = mintIP;
                                     oelalarm.Port = mintPORT;
@@ -280,7 +281,9 @@ namespace MelteMex
                 catch (Exception ex)
                 {
                     logging.write_log(ex, this.GetType().ToString(), "BeginReceive Error: " + ex.Message, EventLogEntryType.Error);
-                    throw ex;
+                    // The link has failed, as after a reset: it is closed like a peer's close. A
+                    // rethrow here would end the process.
+                    DisconnectSocket();
                 }
             }
 
@@ -342,7 +345,7 @@ namespace MelteMex
                     else if (Alarm_Buff[11] == 'R') //'Rate alarm
                     {
                         oelAlarm.AlarmTriggered = true;
-                        oelAlarm.AlarmType = AlarmType.LOW;
+                        oelAlarm.AlarmType = AlarmType.RATE;
                         oelAlarm.AlarmSTR = "Rate_Alarm";
                     }
                     else if (Alarm_Buff[11] == '*') //'Battery alarm
@@ -629,10 +632,10 @@ namespace MelteMex
                 listener.Bind(new IPEndPoint(mIPAddress, mintPort));
                 listener.Listen(mintMaxConn);
 
-                listener.BeginAccept(new AsyncCallback(BeginAccept), listener);
-                // Set after BeginAccept is issued; an accept completing before this line is
-                // ignored by BeginAccept.
+                // Cleared before BeginAccept is issued, since an accept that completes at once
+                // is otherwise ignored by BeginAccept and accepting is never re-armed.
                 ShuttingDown = false;
+                listener.BeginAccept(new AsyncCallback(BeginAccept), listener);
                 //Setup timer
                 TimerCallback myCallBack = new TimerCallback(CheckSockets);
                 // Timer runs every timerTimeout ms and first fires after one period.
@@ -641,6 +644,8 @@ namespace MelteMex
             catch (Exception ex)
             {
                 logging.write_log(ex, this.GetType().ToString(), ex.Message, EventLogEntryType.Error);
+                // Nothing of a failed start is kept, so a later start is not ignored.
+                if (listener != null) { listener.Close(); listener = null; }
                 throw ex; // rethrow exception so ressuable events in calling fucntion is aware of error not triggered.
             }
         }
@@ -679,9 +684,11 @@ namespace MelteMex
             {
                 if (socket_id < mintMaxConn)
                 {
-                    if (clients[socket_id] != null && clients[socket_id].Connected)
+                    // Read once, since a device closing its link frees the slot on another thread.
+                    tcp_client Client = clients[socket_id];
+                    if (Client != null && Client.Connected)
                     {
-                        clients[socket_id].DisconnectSocket();
+                        Client.DisconnectSocket();
                     }
                 }
 
@@ -742,7 +749,9 @@ namespace MelteMex
             catch (Exception ex)
             {
                 logging.write_log(ex, this.GetType().ToString(), ex.Message, EventLogEntryType.Error);
-                throw ex; // rethrow exception so ressuable events in calling fucntion is aware of error not triggered.
+                // One failed connection must not stop accepting, and a rethrow here would end the
+                // process. A listener that was stopped or replaced is not re-armed.
+                if (SERVER == listener && !ShuttingDown) { SERVER.BeginAccept(new AsyncCallback(BeginAccept), SERVER); }
             }
         }
 
@@ -757,10 +766,12 @@ namespace MelteMex
                 int i;
                 for (i = 0; i < mintMaxConn; i++)
                 {
-                    if (clients[i] != null)
+                    // Read once, since a device closing its link frees the slot on another thread.
+                    tcp_client Client = clients[i];
+                    if (Client != null)
                     {
                         DateTime mStop = DateTime.Now;
-                        DateTime mStart = clients[i].TimeStamp;
+                        DateTime mStart = Client.TimeStamp;
                         // Only the Minute component of the difference is tested, so an idle time
                         // of exactly one hour or more reads as 0 minutes and is not closed.
                         DateTime X = mStop.AddTicks(-(mStart.Ticks));
@@ -768,7 +779,7 @@ namespace MelteMex
                         if (X.Minute >= timeoutMinutes)
                         {
                             //No activity on this socket - shut'er down!
-                            clients[i].DisconnectSocket();
+                            Client.DisconnectSocket();
                         }
                     }
                 }

@@ -163,17 +163,20 @@ namespace MelteMex.Tests
             Assert.Equal(Type, Channel == 1 ? Alarm.CH1_AlarmType : Alarm.CH2_AlarmType);
         }
 
+        /// <summary>
+        /// The type is checked as the number COM callers see, so two types sharing a value fail.
+        /// </summary>
         [Theory]
-        [InlineData('H', AlarmType.HIGH, "High_Level_Alarm")]
-        [InlineData('L', AlarmType.LOW, "Low_Level_Alarm")]
-        [InlineData('R', AlarmType.LOW, "Rate_Alarm")]
-        [InlineData('*', AlarmType.BATT, "Battery_Alarm")]
-        public void OelCodeSetsAlarm(char Code, AlarmType Type, string AlarmSTR)
+        [InlineData('H', 1, "High_Level_Alarm")]
+        [InlineData('L', 2, "Low_Level_Alarm")]
+        [InlineData('R', 3, "Rate_Alarm")]
+        [InlineData('*', 4, "Battery_Alarm")]
+        public void OelCodeSetsAlarm(char Code, int Type, string AlarmSTR)
         {
             Send(OelFrame(Code));
 
             OelAlarm Alarm = Take(OelAlarms);
-            Assert.Equal(Type, Alarm.AlarmType);
+            Assert.Equal(Type, (int)Alarm.AlarmType);
             Assert.Equal(AlarmSTR, Alarm.AlarmSTR);
         }
 
@@ -190,6 +193,50 @@ namespace MelteMex.Tests
             Assert.Equal(0x130, Take(OelAlarms).No);
             Assert.Empty(PltAlarms);
             Assert.Empty(OelAlarms);
+        }
+
+        [Fact]
+        public void ShorterFrameOnSameLinkReadsNoBytesOfTheEarlierOne()
+        {
+            Send(PltFrame());
+            Take(PltAlarms);
+            // A logger with one channel ends its frame after the channel 1 unit.
+            byte[] OneChannel = PltFrame();
+            Devices[0].GetStream().Write(OneChannel, 0, OneChannel.Length - "Temp\n18.4\n".Length);
+
+            PltAlarm Alarm = Take(PltAlarms);
+            Assert.Equal("", Alarm.Channel_2_Name);
+            Assert.Equal(0M, Alarm.Channel_2_Value);
+        }
+
+        [Fact]
+        public void DeviceResettingItsLinkLeavesTheServerRunning()
+        {
+            Send(PltFrame());
+            Take(PltAlarms);
+            Devices[0].Client.LingerState = new LingerOption(true, 0);
+            Devices[0].Client.Close();
+
+            Send(PltFrame(StationId: "3-12-46"));
+            Assert.Equal("3-12-46", Take(PltAlarms).StationID);
+        }
+
+        [Fact]
+        public void ListeningAgainAfterAFailedStartRaisesEachAlarmOnce()
+        {
+            Collector.StopListenningAlarms();
+            TcpListener Occupier = new TcpListener(IPAddress.Loopback, Port);
+            Occupier.Start();
+            Assert.Throws<SocketException>(() => Collector.ListenForAlarmNotifications(IPAddress.Loopback, Port));
+            Occupier.Stop();
+            Collector.ListenForAlarmNotifications(IPAddress.Loopback, Port);
+
+            Send(PltFrame());
+            Take(PltAlarms);
+            // Frames on one link are handled in turn, so a second raise of the first comes first.
+            byte[] Second = PltFrame(StationId: "3-12-46");
+            Devices[0].GetStream().Write(Second, 0, Second.Length);
+            Assert.Equal("3-12-46", Take(PltAlarms).StationID);
         }
 
         [Fact]
