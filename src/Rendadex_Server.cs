@@ -92,9 +92,9 @@ namespace MelteMex
 
             private Socket msockClient;
             private int mintID;
-            private string mintIP;
+            private string mstrIP;
             private int mintPORT;
-            private DateTime mintTimeStamp;
+            private DateTime mdtmTimeStamp;
             private byte[] mbytBuffer;
             /// <summary>
             /// Buffer is allocated once in the constructor, so setting buffer afterwards does not
@@ -110,7 +110,7 @@ namespace MelteMex
                 // RemoteEndPoint is read once here, because after Close it can no longer be read;
                 // RemoteIP and RemotePort keep working.
                 ip = (IPEndPoint)client.RemoteEndPoint;
-                mintIP = ip.Address.ToString();
+                mstrIP = ip.Address.ToString();
                 mintPORT = ip.Port;
                 mintID = id;
 
@@ -131,8 +131,8 @@ namespace MelteMex
             }
             public DateTime TimeStamp
             {
-                get { return mintTimeStamp; }
-                set { mintTimeStamp = value; }
+                get { return mdtmTimeStamp; }
+                set { mdtmTimeStamp = value; }
             }
 
             public int buffer
@@ -157,7 +157,7 @@ namespace MelteMex
 
             public string RemoteIP
             {
-                get { return mintIP; }
+                get { return mstrIP; }
             }
             public int RemotePort
             {
@@ -171,7 +171,7 @@ namespace MelteMex
             public void DisconnectSocket()
             {
                 if (msockClient == null) { return; }
-                TCPEventArgs myArgs = new TCPEventArgs(null, mintID, mintIP, mintPORT);
+                TCPEventArgs myArgs = new TCPEventArgs(null, mintID, mstrIP, mintPORT);
 
                 try
                 {
@@ -223,21 +223,21 @@ namespace MelteMex
                     if (N > 0)
                     {
                         //datareceived
-                        string Atrq = System.Text.Encoding.ASCII.GetString(mbytBuffer, 0, N);
-                        if (Atrq.IndexOf("\n*** RENDADEX Hydrometry ***\n!! ") != -1)
+                        string ReceivedStr = System.Text.Encoding.ASCII.GetString(mbytBuffer, 0, N);
+                        if (ReceivedStr.IndexOf("\n*** RENDADEX Hydrometry ***\n!! ") != -1)
                         {
-                            if (Atrq.IndexOf("!! ") != -1)
+                            if (ReceivedStr.IndexOf("!! ") != -1)
                             {
                                 // Parsing starts at "!! ". ParsePltAlarmSTR then drops the first
                                 // character, so the first field read is " ALARM-text".
-                                Atrq = Atrq.Substring(Atrq.IndexOf("!! "));//start from first "!! ". 
+                                ReceivedStr = ReceivedStr.Substring(ReceivedStr.IndexOf("!! "));//start from first "!! ". 
                             }
                                 
                             PltAlarm pltAlarm = new PltAlarm();
 
-                            if (ParsePltAlarmSTR(Atrq, out pltAlarm))
+                            if (ParsePltAlarmSTR(ReceivedStr, out pltAlarm))
                             {
-                                pltAlarm.Ip = mintIP;
+                                pltAlarm.Ip = mstrIP;
                                 pltAlarm.Port = mintPORT;
                                 //raise the event to the one who listening for my events
                                 if (OnPltAlarm != null)
@@ -248,7 +248,7 @@ namespace MelteMex
                         }
                         else
                         {
-                            if (Atrq.IndexOf("IAD") != -1)
+                            if (ReceivedStr.IndexOf("IAD") != -1)
                             {
                                 //dataReceived = data in Alarm format
                                 OelAlarm oelalarm = new OelAlarm();
@@ -256,7 +256,7 @@ namespace MelteMex
                                 // longer message is read here.
                                 if (ParseOelAlarmBUFF(new ArraySegment<byte>(mbytBuffer, 0, N).ToArray(), out oelalarm))
                                 {
-                                    oelalarm.Ip = mintIP;
+                                    oelalarm.Ip = mstrIP;
                                     oelalarm.Port = mintPORT;
                                     if (OnOelAlarm != null)
                                     {
@@ -267,7 +267,7 @@ namespace MelteMex
                         }
 
                         //datareceived
-                        mintTimeStamp = DateTime.Now;
+                        mdtmTimeStamp = DateTime.Now;
                         if (s.Connected)
                         {
                             s.BeginReceive(mbytBuffer, 0, mbytBuffer.Length, SocketFlags.None, new AsyncCallback(BeginReceive), s);
@@ -385,7 +385,7 @@ namespace MelteMex
                     string AlarmTxt_ = Alarm_STR;
                     AlarmTxt_ = AlarmTxt_.Substring(1);
 
-                    string STXStr = GetFirstStrBeforeSTX(AlarmTxt_, out AlarmTxt_);
+                    string AlarmLine = GetFirstStrBeforeSTX(AlarmTxt_, out AlarmTxt_);
                     // Convert.ToInt32 throws on a non-numeric serial, and the catch turns that
                     // into a false result.
                     PltAlarm_Arg.SerialNo = Convert.ToInt32(GetFirstStrBeforeSTX(AlarmTxt_, out AlarmTxt_));
@@ -440,10 +440,10 @@ namespace MelteMex
                         PltAlarm_Arg.AlarmDateTime = DateTime.MinValue;
                     }
 
-                    DateTimeStr = GetFirstStrBeforeSTX(AlarmTxt_, out AlarmTxt_);
+                    string BatteryStr = GetFirstStrBeforeSTX(AlarmTxt_, out AlarmTxt_);
                     // Drops the last two characters, a unit suffix, before parsing. Example:
                     // "12.6V\r" parses as 12.6 only if the suffix is exactly two characters.
-                    if (decimal.TryParse(DateTimeStr.Remove(DateTimeStr.Length - 2), NumberStyles.Any, CultureInfo.InvariantCulture.NumberFormat, out decParse))
+                    if (decimal.TryParse(BatteryStr.Remove(BatteryStr.Length - 2), NumberStyles.Any, CultureInfo.InvariantCulture.NumberFormat, out decParse))
                     {
                         PltAlarm_Arg.BatteryVoltage = decParse;
                     }
@@ -499,25 +499,25 @@ namespace MelteMex
                     //'4) Low Temp Alarm
 
 
-                    if (STXStr.IndexOf("High Level Alarm") != -1)
+                    if (AlarmLine.IndexOf("High Level Alarm") != -1)
                     {
                         PltAlarm_Arg.AlarmSTR = "High_Level_Alarm";
                         PltAlarm_Arg.CH1_AlarmTriggered = true;
                         PltAlarm_Arg.CH1_AlarmType = AlarmType.HIGH;
                     }
-                    else if (STXStr.IndexOf("Low Level Alarm") != -1)
+                    else if (AlarmLine.IndexOf("Low Level Alarm") != -1)
                     {
                         PltAlarm_Arg.AlarmSTR = "Low_Level_Alarm";
                         PltAlarm_Arg.CH1_AlarmTriggered = true;
                         PltAlarm_Arg.CH1_AlarmType = AlarmType.LOW;
                     }
-                    else if (STXStr.IndexOf("High Temp Alarm") != -1)
+                    else if (AlarmLine.IndexOf("High Temp Alarm") != -1)
                     {
                         PltAlarm_Arg.AlarmSTR = "High_Temp_Alarm";
                         PltAlarm_Arg.CH2_AlarmTriggered = true;
                         PltAlarm_Arg.CH2_AlarmType = AlarmType.HIGH;
                     }
-                    else if (STXStr.IndexOf("Low Temp Alarm") != -1)
+                    else if (AlarmLine.IndexOf("Low Temp Alarm") != -1)
                     {
                         PltAlarm_Arg.AlarmSTR = "Low_Temp_Alarm";
                         PltAlarm_Arg.CH2_AlarmTriggered = true;

@@ -20,7 +20,7 @@ namespace MelteMex
         private Station mStation;
         private Socket msockClient;
         private int mintID;
-        private string mintIP;
+        private string mstrIP;
         private int mintPORT;
         private byte[] mbytBuffer = new byte[4096];
         /// <summary>
@@ -41,13 +41,13 @@ namespace MelteMex
         {
             mintID = id;
             mStation = station;
-            mintIP = station.Ip;
+            mstrIP = station.Ip;
             mintPORT = station.Port;
         }
 
         public string RemoteIP
         {
-            get { return mintIP; }
+            get { return mstrIP; }
         }
         public int RemotePort
         {
@@ -65,7 +65,7 @@ namespace MelteMex
                 {
                     OnStatusChanged(TcpStatus.CONNECTING);
                     msockClient = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-                    msockClient.BeginConnect(new IPEndPoint(IPAddress.Parse(mintIP), mintPORT), new AsyncCallback(BeginConnect), msockClient);
+                    msockClient.BeginConnect(new IPEndPoint(IPAddress.Parse(mstrIP), mintPORT), new AsyncCallback(BeginConnect), msockClient);
                 }
                 catch (Exception ex)
                 {
@@ -190,7 +190,7 @@ namespace MelteMex
             {
                 if (StatusChanged != null)
                 {
-                    StatusChanged(this, new TCPStatus(mStation.RendadexDeviceType, Status, mintID, mintIP, mintPORT, mStation.SetupParams, mStation.Block));
+                    StatusChanged(this, new TCPStatus(mStation.RendadexDeviceType, Status, mintID, mstrIP, mintPORT, mStation.SetupParams, mStation.Block));
                 }
             }
             catch (Exception ex)
