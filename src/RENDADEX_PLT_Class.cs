@@ -652,15 +652,13 @@ namespace MelteMex
         /// </summary>
         public PltSetupParams()
         {
-            // The getter returns the same array as the field, so both assignments hit one slot and
-            // each of the five entries ends up holding a single fresh PltDevSetup. After
-            // construction no slot is null, unless a caller later replaces the array through the
-            // Setups setter.
-            _Setups[0] = Setups[0] = new PltDevSetup();
-            _Setups[1] = Setups[1] = new PltDevSetup();
-            _Setups[2] = Setups[2] = new PltDevSetup();
-            _Setups[3] = Setups[3] = new PltDevSetup();
-            _Setups[4] = Setups[4] = new PltDevSetup();
+            // After construction no slot is null, unless a caller later replaces the array through
+            // the Setups setter.
+            _Setups[0] = new PltDevSetup();
+            _Setups[1] = new PltDevSetup();
+            _Setups[2] = new PltDevSetup();
+            _Setups[3] = new PltDevSetup();
+            _Setups[4] = new PltDevSetup();
         }
     }
 

@@ -106,10 +106,9 @@ namespace MelteMex
             public tcp_client(Socket client, int id)
             {
                 msockClient = client;
-                IPEndPoint ip = new IPEndPoint(0, 0);
                 // RemoteEndPoint is read once here, because after Close it can no longer be read;
                 // RemoteIP and RemotePort keep working.
-                ip = (IPEndPoint)client.RemoteEndPoint;
+                IPEndPoint ip = (IPEndPoint)client.RemoteEndPoint;
                 mstrIP = ip.Address.ToString();
                 mintPORT = ip.Port;
                 mintID = id;
@@ -233,7 +232,7 @@ namespace MelteMex
                                 ReceivedStr = ReceivedStr.Substring(ReceivedStr.IndexOf("!! "));//start from first "!! ". 
                             }
                                 
-                            PltAlarm pltAlarm = new PltAlarm();
+                            PltAlarm pltAlarm;
 
                             if (ParsePltAlarmSTR(ReceivedStr, out pltAlarm))
                             {
@@ -251,7 +250,7 @@ namespace MelteMex
                             if (ReceivedStr.IndexOf("IAD") != -1)
                             {
                                 //dataReceived = data in Alarm format
-                                OelAlarm oelalarm = new OelAlarm();
+                                OelAlarm oelalarm;
                                 // Only the N bytes received are passed, so nothing of an earlier,
                                 // longer message is read here.
                                 if (ParseOelAlarmBUFF(new ArraySegment<byte>(mbytBuffer, 0, N).ToArray(), out oelalarm))
@@ -325,7 +324,7 @@ namespace MelteMex
                     oelAlarm.Region = Alarm_Buff[5];
                     oelAlarm.Basin = Alarm_Buff[6];
                     oelAlarm.No = Alarm_Buff[7] + Alarm_Buff[8] * 256;
-                    oelAlarm.Level_Value = Convert.ToDecimal(Alarm_Buff[9] + Alarm_Buff[10] * 256);
+                    oelAlarm.Level_Value = Alarm_Buff[9] + Alarm_Buff[10] * 256;
 
                     oelAlarm.AlarmSTR = "";
 
