@@ -15,7 +15,7 @@ namespace MelteMex.Example
         private static int Main(string[] args)
         {
             int AlarmPort;
-            if (args.Length < 1 || !int.TryParse(args[0], out AlarmPort) || AlarmPort < 1 || AlarmPort > 65535)
+            if (args.Length < 1 || !int.TryParse(args[0], out AlarmPort) || AlarmPort < 1 || AlarmPort > IPEndPoint.MaxPort)
             {
                 Console.Error.WriteLine(Usage);
                 return 2;

@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Net;
 
 namespace MelteMex
 {
@@ -38,7 +39,7 @@ namespace MelteMex
         /// </summary>
         public bool IsPortValid(int Port)
         {
-            return Port >= 1 && Port <= 65535;
+            return Port >= 1 && Port <= IPEndPoint.MaxPort;
         }
     }
 }

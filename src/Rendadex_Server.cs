@@ -758,7 +758,7 @@ namespace MelteMex
         {
             // Paused while scanning so a slow pass does not overlap the next tick; it is re-armed
             // in finally.
-            lostTimer.Change(-1, -1); //Turn off timer so it wont spawn off more events
+            lostTimer.Change(Timeout.Infinite, Timeout.Infinite); //Turn off timer so it wont spawn off more events
 
             try
             {
